@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class BreakBike : MonoBehaviour {
+	public GameObject[] bikeParts;
+	public static Vector3 	explosionPosition;
+	public static bool bBarrelExplode;
+	
+	/// <summary>
+	/// The explosion origin is fixed at the bike position at Start, not where the crash happens.
+	/// </summary>
+	void Start()
+	{
+		explosionPosition = transform.position;
+		bBarrelExplode = false;
+	}
+	
+	public void ExplodeBike()
+	{
+		for(int i = 0; i < bikeParts.Length; i++) 
+		{
+			bikeParts[i].GetComponent<AddExplosionForce>().BreakApart(explosionPosition);
+		}
+	}
+}
