@@ -264,6 +264,7 @@ public class PlayerSelection : MonoBehaviour {
 			totalMoney.text =  currency + playerPrefsData.GetTotalMoney();
 			playerPrefsData.SetRiderOwnedStatus(iCurRiderCount, true);
 			playerPrefsData.Save();
+			StartCoroutine(BoughtFireworks());
 			
 			
 		}

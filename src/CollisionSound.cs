@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CollisionSound : MonoBehaviour {
+	public static bool bPlaySound = false;
+}

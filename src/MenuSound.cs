@@ -1,0 +1,8 @@
+/// <summary>
+/// Indexes of SoundControl's menu sounds.
+/// </summary>
+public enum MenuSound {
+	Button,
+	CPOP,
+	STAR
+}
