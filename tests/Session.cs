@@ -54,7 +54,13 @@ public class Session {
 
 	public Session Finish(int level) { return Do("hit Levels/Level" + level + "/Finish/Line", "wait 3"); }
 
-	public static bool Shown(string path) { return GameObject.Find(path) != null; }
+	/// <summary>
+	/// Active, and its picture (if it has one) drawn.
+	/// </summary>
+	public static bool Shown(string path) {
+		GameObject found = GameObject.Find(path);
+		return found != null && (found.GetComponent<UITexture>() == null || found.GetComponent<UITexture>().enabled);
+	}
 	public static T Get<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
 	public static string Text(string path) { return Get<UILabel>(path).text; }
 	public static bool Playing(string sound) { return Get<AudioSource>("Sound/" + sound).isPlaying; }
