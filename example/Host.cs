@@ -103,7 +103,8 @@ public class Host {
 		if (bike != null)
 			lines.Add("bike: " + bike.transform.position + " speed " + bike.GetComponent<Rigidbody>().velocity.x.ToString("0.0", CultureInfo.InvariantCulture)
 				+ " angle " + bike.transform.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture) + (MotorcycleController.crashed ? " broken apart" : ""));
-		lines.Add("camera: " + GameObject.Find("Camera").transform.position);
+		if (GameObject.Find("UI/InGame/Camera") != null)
+			lines.Add("camera: " + GameObject.Find("UI/InGame/Camera").transform.position);
 		if (GameObject.Find("UI/Garage") != null) {
 			PlayerSelection garage = GameObject.Find("UI/Garage/Bike").GetComponent<PlayerSelection>();
 			lines.Add("garage: bike " + garage.Bike.mainTexture?.name + ", rider " + garage.RiderBody.mainTexture?.name);
@@ -117,6 +118,8 @@ public class Host {
 	}
 
 	static string Shown(GameObject gameObject) {
+		if (gameObject.name == "Camera")
+			return "Camera";
 		string text = gameObject.name;
 		UILabel label = gameObject.GetComponent<UILabel>();
 		if (label != null)

@@ -11,7 +11,6 @@ public static class SceneBuilder {
 		GameObject cake = Make("Cake", null, "Cake");
 		GameObject sound = Make("Sound", null, "Sound");
 		GameObject controller = Make("GameController", null, "GameController");
-		GameObject camera = Make("Camera", null, "MainCamera");
 		GameObject paths = Make("Paths", null);
 		GameObject levels = Make("Levels", null);
 		GameObject prefabs = Make("Prefabs", null);
@@ -28,11 +27,12 @@ public static class SceneBuilder {
 			Audio("StarPickup", sound, 0.3f) };
 		AudioSource resultStar = Audio("ResultStarSound", sound, 0.5f);
 
-		// The camera and the in-game screen
+		// The in-game screen holds the game's camera, so that each level shown enables CameraLust anew.
+		GameObject inGame = Make("InGame", ui, null, false);
+		GameObject camera = Make("Camera", inGame, "MainCamera");
 		camera.transform.position = new Vector3(0, 4, -15);
 		CameraLust cameraLust = camera.AddComponent<CameraLust>();
 		camera.AddComponent<CameraFollow2D>().enabled = false;
-		GameObject inGame = Make("InGame", ui, null, false);
 		UILabel money = Label("Money", inGame, "$ 0"), level = Label("Level", inGame);
 		GameObject timer = Make("Timer", inGame);
 		UILabel timerMin = Label("Min", timer, "00"), timerSec = Label("Sec", timer, "00"), timerMs = Label("Ms", timer, "00");
