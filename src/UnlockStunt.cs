@@ -8,7 +8,7 @@ public class UnlockStunt : MonoBehaviour {
 	/// </summary>
 	private static bool stuntUnlocked = false;
 	
-	void Start()
+	void Awake()
 	{
 		newStunt.SetActive(false);	
 	}
