@@ -34,9 +34,7 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 	}
 
-	public class YieldInstruction { }
-
-	public class Coroutine : YieldInstruction {
+	public class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal object current;
@@ -45,10 +43,10 @@ namespace UnityEngine {
 		internal bool bDone;
 	}
 
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction { }
+	public class WaitForEndOfFrame { }
 }

@@ -3,11 +3,10 @@
 namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1;
 
 		/// <summary>
 		/// Pushes the body away from the point, weaker with distance and not at all past the radius;
-		/// the force acts for one physics step of 1/50 s.
+		/// the force acts on a body of mass 1 for one physics step of 1/50 s.
 		/// </summary>
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) {
 			Vector3 away = transform.position - explosionPosition;
@@ -15,7 +14,7 @@ namespace UnityEngine {
 			if (distance > explosionRadius)
 				return;
 			Vector3 direction = distance > 0 ? away / distance : Vector3.up;
-			velocity += direction * (explosionForce * (1 - distance / explosionRadius) / mass / 50);
+			velocity += direction * (explosionForce * (1 - distance / explosionRadius) / 50);
 		}
 	}
 
