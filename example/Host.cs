@@ -42,10 +42,16 @@ public class Host {
 				return "usage: tap <object path> <method> [number]";
 			if (target == null)
 				return "no shown object " + words[1];
+			int logged = Engine.log.Count;
 			if (bNumber)
 				target.SendMessage(words[2], number);
 			else
 				target.SendMessage(words[2]);
+			if (Engine.log.Count > logged && Engine.log[logged].StartsWith("SendMessage")) {
+				string noReceiver = Engine.log[logged];
+				Engine.log.RemoveAt(logged);
+				return noReceiver;
+			}
 			Engine.Frame();
 			return null;
 		case "key":

@@ -274,8 +274,10 @@ public static class SceneBuilder {
 
 	static GameObject Make(string name, GameObject parent, string tag = null, bool active = true) {
 		var gameObject = new GameObject(name);
-		if (parent != null)
+		if (parent != null) {
 			gameObject.transform.parent = parent.transform;
+			gameObject.transform.localPosition = Vector3.zero;
+		}
 		if (tag != null)
 			gameObject.tag = tag;
 		gameObject.SetActive(active);
