@@ -25,7 +25,7 @@ public class CameraTarget : MonoBehaviour {
 	public void FollowBike()
 	{
 		bScrollCamera = false;
-		GameObject cam = GameObject.FindGameObjectWithTag("MainCamera");
+		GameObject cam = GameObject.FindGameObjectWithTag("Cake").GetComponent<LevelData>().cameraLust.gameObject;
 		cam.GetComponent<CameraLust>().camScroll.SetActive(false);
 		cam.GetComponent<CameraFollow2D>().target = transform;
 		cam.GetComponent<CameraFollow2D>().enabled = true;

@@ -91,9 +91,16 @@ public class RideTests {
 		for (int i = 0; i < rider; i++)
 			session.Do("tap UI/Garage/Bike NextRider");
 		session.Do("tap UI/Garage/Bike SelectRider", "tap GameController ClickPlayFromPlayerSelection", "wait 1").Ride(level)
-			.Do("hit Levels/Level" + level + "/Ground", "wait 5");
+			.Do("hit Levels/Level" + level + "/Checkpoint", "hit Levels/Level" + level + "/Ground", "wait 5");
 		Assert.Equal(fails, Shown("UI/LevelFail"));
 		Assert.Equal(fails, MotorcycleController.crashed);
+		// R respawns at the checkpoint, also behind the fail screen, which stays until Retry.
+		session.Do("key R");
+		Assert.Equal(GameObject.Find("Levels/Level" + level + "/Checkpoint").transform.position.x, Bike().x);
+		Assert.Equal(fails, Shown("UI/LevelFail"));
+		session.Do("tap GameController ResetLevel", "wait 1");
+		Assert.True(Shown("UI/InGame") && !Shown("UI/LevelFail"));
+		Assert.Equal(GameObject.Find("Levels/Level" + level + "/Start").transform.position.x, Bike().x);
 	}
 
 	[Fact]
