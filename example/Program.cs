@@ -18,6 +18,7 @@ public static class Program {
 			Console.WriteLine("> " + line);
 			Console.WriteLine(host.Run(line));
 		}
+		UnityEngine.Application.Quit();
 	}
 
 	static string Setting(string[] args, string option, string variable, string fallback) {

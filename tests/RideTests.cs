@@ -123,7 +123,7 @@ public class RideTests {
 	public void AfterTheLastLevelTheGameCompleteScreenShowsOnce() {
 		var session = new Session(saved: "Local_UnlockedLevel 19").ToLevelSelect().Ride(19).Finish(19).Do("tap GameController LoadLevel_Next", "wait 1");
 		Assert.True(Shown("UI/GameComplete"));
-		session.Do("tap GameController ClickHome", "wait 1").ToLevelSelect().Ride(19).Finish(19).Do("tap GameController LoadLevel_Next", "wait 1");
+		session.Do("tap GameController QuitGame").Restart().ToLevelSelect().Ride(19).Finish(19).Do("tap GameController LoadLevel_Next", "wait 1");
 		Assert.True(Shown("UI/MainMenu"));
 		Assert.False(Shown("UI/GameComplete"));
 	}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's PlayerPrefs: keys and values kept in a text file whose path the host
-// sets, read on first use and written by Save.
+// sets, read on first use and written by Save and on Application.Quit.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;

@@ -30,6 +30,9 @@ namespace UnityEngine {
 		/// </summary>
 		public static void OpenURL(string url) { Engine.Log("opened: " + url); }
 
-		public static void Quit() { Engine.bQuit = true; }
+		/// <summary>
+		/// Ends the run; PlayerPrefs are written, as the engine writes them on quitting.
+		/// </summary>
+		public static void Quit() { Engine.bQuit = true; PlayerPrefs.Save(); }
 	}
 }
