@@ -25,8 +25,8 @@ public class CameraTarget : MonoBehaviour {
 	public void FollowBike()
 	{
 		bScrollCamera = false;
-		GameObject cam = GameObject.FindGameObjectWithTag("Cake").GetComponent<LevelData>().cameraLust.gameObject;
-		cam.GetComponent<CameraLust>().camScroll.SetActive(false);
+		CameraLust cam = GameObject.FindGameObjectWithTag("Cake").GetComponent<LevelData>().cameraLust;
+		cam.camScroll.SetActive(false);
 		cam.GetComponent<CameraFollow2D>().target = transform;
 		cam.GetComponent<CameraFollow2D>().enabled = true;
 	}

@@ -36,7 +36,7 @@ public class LevelData : MonoBehaviour {
 		SpawnBike();
 		MotorcycleController.isReady = false;
 		
-		CakeFactory cakeFactory = GameObject.FindGameObjectWithTag("Cake").GetComponent<CakeFactory>();
+		CakeFactory cakeFactory = GetComponent<CakeFactory>();
 		cakeFactory.ResetStarsAndStuff();
 		cakeFactory.currentLevelDisplay.text = "Level " + (level + 1);
 		GameObject.FindGameObjectWithTag("GameController").GetComponent<TouchZone>().ResetAll();
