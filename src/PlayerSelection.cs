@@ -21,15 +21,15 @@ public class PlayerSelection : MonoBehaviour {
 	private int			iCharCount = 3	;
 	
 	/// <summary>
-	/// Shared prices indexed by rider, filled in Start and read by GarageBlink; the values are zero
-	/// until Start has run.
+	/// Shared prices indexed by rider, filled in Awake and read by GarageBlink; the values are zero
+	/// until Awake has run.
 	/// </summary>
 	public static int[] iBikePrice = new int[3];
 	
 	public GameObject   charJacket;
 	public Animation	charAnim;
 	
-	void Start ()
+	void Awake ()
 	{
 		playerPrefsData = GameObject.FindGameObjectWithTag("Cake").GetComponent<PlayerPrefsData>();
 		soundControl    = GameObject.FindGameObjectWithTag("Sound").GetComponent<SoundControl>();
@@ -94,8 +94,11 @@ public class PlayerSelection : MonoBehaviour {
 				lockImg.SetActive(false);
 				
 			}
-			else
+			else {
+				iCurRiderCount = CakeFactory.iSelectedRider;
+				SwitchRider();
 				SelectRider();
+			}
 			
 			if(iCurRiderCount == 0) {
 				riderLeft.enabled = false;

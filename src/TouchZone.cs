@@ -183,9 +183,10 @@ public class TouchZone : MonoBehaviour {
 		}
 
 		# region Reset
-		// R restarts levels below 10 fully. From level 10 on it respawns instead and cancels any
-		// pending fail screen first.
-		if(Input.GetKeyUp(KeyCode.R)){
+		// While a level is on, R restarts levels below 10 fully. From level 10 on it respawns instead
+		// and cancels any pending fail screen first.
+		if(Input.GetKeyUp(KeyCode.R) && (menuState == MenuState.InGame || menuState == MenuState.Pause ||
+			menuState == MenuState.LevelFail || menuState == MenuState.LevelComplete)){
 			bLevelCompleted = false;
 			if(CakeFactory.iCurrentLevel < 10){
 				Reset();
@@ -539,9 +540,10 @@ public class TouchZone : MonoBehaviour {
 			// The fail pause: time / 3 = 1 s of scaled waiting, then 1.5 s after the speed-up
 			// below. Both waits are in scaled time.
 			yield return new WaitForSeconds(time/3);
-			// Each check drops the result screen if a reset or load happened during the wait. The
-			// doors are also parked off screen and hidden.
+			// Each check drops the result screen if a reset, respawn or load happened during the
+			// wait; the first also ends the slow motion. The doors are also parked off screen and hidden.
 			if(bBreakCoroutine){
+				Time.timeScale = 1;
 				this.transDoorL.transform.localPosition = new Vector3(-650, 0, -1000);
 				this.transDoorR.transform.localPosition = new Vector3(650, 0, -1000);
 				transDoorL.SetActive(false);

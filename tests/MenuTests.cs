@@ -57,8 +57,10 @@ public class MenuTests {
 
 	[Fact]
 	public void SettingsGoBackWhereTheyWereOpened() {
-		var session = new Session().Do("tap GameController ClickSettings", "wait 1");
+		// R restarts only a level that is on, not the one behind a menu.
+		var session = new Session().Do("tap GameController ClickSettings", "wait 1", "key R");
 		Assert.True(Shown("UI/Settings"));
+		Assert.False(Shown("UI/InGame"));
 		session.Do("tap GameController ExitSettings", "wait 1");
 		Assert.True(Shown("UI/MainMenu"));
 		Assert.False(Shown("UI/Settings"));

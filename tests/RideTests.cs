@@ -59,6 +59,10 @@ public class RideTests {
 		session.Do("key R");
 		Assert.Equal("(100.0, 1.0, 0.0)", Bike().ToString());
 		Assert.True(MotorcycleController.isReady);
+		// R during the crash's slow motion respawns at full speed.
+		session.Do("hit Levels/Level10/Ground", "wait 0.5", "key R", "wait 2");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Shown("UI/LevelFail") || MotorcycleController.crashed);
 	}
 
 	[Fact]
