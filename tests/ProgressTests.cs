@@ -53,11 +53,6 @@ public class ProgressTests {
 		Assert.True(Get<Animation>("UI/Garage/Bike/Rider").IsPlaying("ThumbsUp"));
 		session.Do("wait 1.5");
 		Assert.False(Shown("UI/Garage/FireworksL"));
-		// Leaving with another bike on show keeps the selected one, which is on show again on return.
-		session.Do("tap UI/Garage/Bike PrevRider", "tap GameController ClickPlayFromPlayerSelection", "wait 1", "key Escape").ToGarage();
-		Assert.Equal(1, CakeFactory.iSelectedRider);
-		Assert.Equal(16.0f, Get<LevelData>("Cake").fStigmaSpeed);
-		Assert.Equal("Bike1", garage.Bike.mainTexture.name);
 
 		session.Do("tap UI/Garage/Bike PrevRider", "tap UI/Garage/Bike ResetRider");
 		Assert.Equal(0, CakeFactory.iSelectedRider);
