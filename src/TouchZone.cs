@@ -541,7 +541,8 @@ public class TouchZone : MonoBehaviour {
 			// below. Both waits are in scaled time.
 			yield return new WaitForSeconds(time/3);
 			// Each check drops the result screen if a reset, respawn or load happened during the
-			// wait; the first also ends the slow motion. The doors are also parked off screen and hidden.
+			// wait; the first also ends the slow motion. The doors are also parked off screen and
+			// hidden.
 			if(bBreakCoroutine){
 				Time.timeScale = 1;
 				this.transDoorL.transform.localPosition = new Vector3(-650, 0, -1000);
